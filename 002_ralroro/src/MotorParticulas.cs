@@ -9,7 +9,6 @@ using Microsoft.Xna.Framework.Audio;
 
 using Microsoft.Xna.Framework.Content;
 
-using Microsoft.Xna.Framework.GamerServices;
 
 using Microsoft.Xna.Framework.Graphics;
 
