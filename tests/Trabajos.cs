@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Media;
 using ralroro;
 using Xunit;
@@ -28,6 +30,116 @@ public partial class Prueba
         Comprobar(menu.Activo && MediaPlayer.State == MediaState.Playing, "no hay menu con su musica");
         foreach (int c in Apretar(uno, Mando.Derecha, () => menu.ItemActual == 1, "el menu no paso al item 1")) yield return c;
     }
+
+    //Espera el fin del video de inicio y lleva la seleccion del menu al item dado
+    IEnumerable<int> AlMenu(int item)
+    {
+        Reproductor intro = Campo<Reproductor>("r");
+        foreach (int c in Esperar(() => !intro.activo, "fin del video de inicio")) yield return c;
+        yield return 10;
+        while (menu.ItemActual != item)
+        {
+            int antes = menu.ItemActual;
+            foreach (int c in Apretar(uno, Mando.Derecha, () => menu.ItemActual != antes, "el menu no se movio")) yield return c;
+        }
+    }
+
+    //J2: izquierda y derecha mueven la seleccion dando la vuelta, con su sonido; el item elegido crece
+    public IEnumerable<int> J2()
+    {
+        foreach (int c in AlMenu(0)) yield return c;
+        SoundEffectInstance sonido = Campo<SoundEffectInstance>("instamenu");
+        foreach (int c in Apretar(uno, Mando.Izquierda, () => menu.ItemActual == 3 && sonido.State == SoundState.Playing, "izquierda no dio la vuelta al item 3 con su sonido")) yield return c;
+        uno.Eje(Mando.IzqX, short.MaxValue);
+        foreach (int c in Esperar(() => menu.ItemActual == 0, "el stick no dio la vuelta al item 0", 60)) yield return c;
+        uno.Eje(Mando.IzqX, 0);
+        yield return 30;
+        List<double> escala = Campo<List<double>>(menu, "escala");
+        Comprobar(escala[0] >= 1.5 && escala[3] <= 1, "el item elegido no crecio");
+    }
+
+    //J3: A en "Como jugar" muestra las instrucciones y B vuelve al menu
+    public IEnumerable<int> J3()
+    {
+        foreach (int c in AlMenu(1)) yield return c;
+        foreach (int c in Apretar(uno, Mando.A, () => Campo<bool>("comoActivo"), "no se muestran las instrucciones")) yield return c;
+        yield return 30;
+        Comprobar(Campo<bool>("comoActivo"), "las instrucciones no se quedan");
+        foreach (int c in Apretar(uno, Mando.B, () => !Campo<bool>("comoActivo") && menu.Activo, "B no volvio al menu")) yield return c;
+    }
+
+    //J4: A en "Alternar Pantalla" cambia a pantalla completa
+    public IEnumerable<int> J4()
+    {
+        foreach (int c in AlMenu(2)) yield return c;
+        GraphicsDeviceManager graficos = Campo<GraphicsDeviceManager>("graphics");
+        foreach (int c in Apretar(uno, Mando.A, () => graficos.IsFullScreen, "no paso a pantalla completa")) yield return c;
+    }
+
+    //J5: A en "Salir" termina el programa
+    public IEnumerable<int> J5()
+    {
+        foreach (int c in AlMenu(3)) yield return c;
+        foreach (int c in Apretar(uno, Mando.A, () => false, "A en Salir no termino el programa")) yield return c;
+    }
+
+    Nivel nivel { get { return Campo<List<Nivel>>("Niveles")[Campo<int>("Actual")]; } }
+
+    //Elige Iniciar y la imagen dada del submenu, salta la historia y espera el nivel en pausa
+    IEnumerable<int> AlNivel(int imagen)
+    {
+        foreach (int c in AlMenu(0)) yield return c;
+        foreach (int c in Apretar(uno, Mando.A, () => menu.jugadores, "Iniciar no abrio el submenu")) yield return c;
+        if (imagen == 1)
+            foreach (int c in Apretar(uno, Mando.Derecha, () => menu.ItemActualsub == 1, "el submenu no se movio")) yield return c;
+        foreach (int c in Apretar(uno, Mando.A, () => nivel.Activo && !menu.Activo, "no empezo el nivel")) yield return c;
+        foreach (int c in Empezar()) yield return c;
+    }
+
+    //Salta la historia del nivel, si tiene, con Back y espera el fin de su video
+    IEnumerable<int> Empezar()
+    {
+        Reproductor historia = Campo<Reproductor>(nivel, "n"), video = Campo<Reproductor>(nivel, "r");
+        if (historia != null)
+        {
+            foreach (int c in Esperar(() => historia.activo && historia.reproductor.State == MediaState.Playing, "no se ve la historia", 30)) yield return c;
+            foreach (int c in Apretar(uno, Mando.Back, () => !historia.activo, "Back no salto la historia")) yield return c;
+        }
+        Comprobar(video.activo, "no se ve el video del nivel");
+        foreach (int c in Esperar(() => !video.activo, "fin del video del nivel")) yield return c;
+        yield return 10;
+    }
+
+    //J6: un jugador: Iniciar y la primera imagen llevan a ciudad2, que empieza en pausa con su HUD
+    public IEnumerable<int> J6()
+    {
+        foreach (int c in AlNivel(0)) yield return c;
+        Comprobar(Campo<int>("Actual") == 0 && Campo<string>(nivel, "mapadir") == "ciudad2", "no es el nivel 1");
+        Comprobar(!nivel.pausa && nivel.players.Count == 1, "el nivel no empezo en pausa con un jugador");
+    }
+
+    //J7: dos jugadores: la segunda imagen agrega al jugador 2 del segundo mando a cada nivel
+    public IEnumerable<int> J7()
+    {
+        dos = new Mando();
+        foreach (int c in AlNivel(1)) yield return c;
+        Comprobar(Campo<List<Nivel>>("Niveles").All(n => n.players.Count == 2 && n.players[1].numero == 2), "falta el jugador 2 en algun nivel");
+        Jugador segundo = nivel.players[1];
+        foreach (int c in Apretar(dos, Mando.Start, () => nivel.pausa, "Start del segundo mando no quito la pausa")) yield return c;
+        Vector2 antes = segundo.Posicion;
+        dos.Boton(Mando.Abajo, true);
+        yield return 20;
+        dos.Boton(Mando.Abajo, false);
+        Comprobar(segundo.Posicion.Y > antes.Y, "el segundo mando no mueve al jugador 2");
+    }
+
+    //J14: Start pone y quita la pausa del nivel
+    public IEnumerable<int> J14()
+    {
+        foreach (int c in AlNivel(0)) yield return c;
+        foreach (int c in Apretar(uno, Mando.Start, () => nivel.pausa, "Start no quito la pausa")) yield return c;
+        foreach (int c in Apretar(uno, Mando.Start, () => !nivel.pausa, "Start no puso la pausa")) yield return c;
+    }
 }
 
 public class Trabajos
@@ -46,4 +158,17 @@ public class Trabajos
     }
 
     [Fact] public void J1_Inicio() { Assert.Equal("OK", Correr("J1")); }
+    [Fact] public void J2_Menu() { Assert.Equal("OK", Correr("J2")); }
+    [Fact] public void J3_ComoJugar() { Assert.Equal("OK", Correr("J3")); }
+    [Fact] public void J4_PantallaCompleta() { Assert.Equal("OK", Correr("J4")); }
+    [Fact] public void J5_Salir() { Assert.Equal("SALIO", Correr("J5")); }
+    [Fact] public void J6_UnJugador() { Assert.Equal("OK", Correr("J6")); }
+    [Fact] public void J7_DosJugadores() { Assert.Equal("OK", Correr("J7")); }
+    [Fact] public void J8_Moverse() { Assert.Equal("OK", Correr("J8")); }
+    [Fact] public void J9_ZombiesYDisparos() { Assert.Equal("OK", Correr("J9")); }
+    [Fact] public void J10_ItemsYArmas() { Assert.Equal("OK", Correr("J10")); }
+    [Fact] public void J11_Niveles() { Assert.Equal("OK", Correr("J11")); }
+    [Fact] public void J12_Jefe() { Assert.Equal("OK", Correr("J12")); }
+    [Fact] public void J13_FinDelJuego() { Assert.Equal("OK", Correr("J13")); }
+    [Fact] public void J14_Pausa() { Assert.Equal("OK", Correr("J14")); }
 }
