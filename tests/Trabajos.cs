@@ -144,7 +144,7 @@ public partial class Prueba
 
 public class Trabajos
 {
-    static string Correr(string trabajo)
+    public static string Correr(string trabajo)
     {
         ProcessStartInfo inicio = new ProcessStartInfo("dotnet", "\"" + typeof(Prueba).Assembly.Location + "\" " + trabajo);
         inicio.RedirectStandardOutput = true;
