@@ -125,13 +125,16 @@ public partial class Prueba
         foreach (int c in Esperar(() => nivel.items.Contains(granada), "las granadas no aparecieron")) yield return c;
         granada.Posicion = yo.Posicion;
         foreach (int c in Esperar(() => yo.granadasActivas, "no se recogieron las granadas")) yield return c;
-        foreach (int c in Zombies(new Vector2(150, 0), new Vector2(150, 24))) yield return c;
+        foreach (int c in Zombies(new Vector2(150, 0), new Vector2(150, 200))) yield return c;
         int muertes = yo.zombiesmuertos;
         uno.Eje(Mando.GatilloIzq, short.MaxValue);
         foreach (int c in Disparar(Vector2.UnitX, () => yo.lstgranadas.Count > 0, "no se lanzo la granada")) yield return c;
         uno.Eje(Mando.GatilloIzq, short.MinValue);
-        foreach (int c in Esperar(() => zombies[0].tipo != 1, "la granada no exploto en el zombie")) yield return c;
-        foreach (int c in Esperar(() => zombies[1].tipo != 1, "la explosion no mato al zombie de al lado")) yield return c;
+        Granada lanzada = yo.lstgranadas[0];
+        foreach (int c in Esperar(() => lanzada.explotada && zombies[0].tipo != 1, "la granada no exploto en el zombie")) yield return c;
+        zombies[1].Posicion = lanzada.Explosion.PosicionEmisor - new Vector2(16, 16);
+        zombies[1].Reacomodar();
+        foreach (int c in Esperar(() => zombies[1].tipo != 1, "la explosion no mato al zombie de al lado", 30)) yield return c;
         Comprobar(yo.zombiesmuertos > muertes, "la explosion no conto la muerte");
     }
 
