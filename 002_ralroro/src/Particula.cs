@@ -39,7 +39,7 @@ namespace ralroro
         }
 
         //la caja de colisión cubre la textura escalada, centrada en la posición
-        public void Reacomodar()
+        private void Reacomodar()
         {
             Vector2 mitad = new Vector2(textura.Width, textura.Height) * tamaño / 2;
             Bound = new BoundingBox(new Vector3(Posicion - mitad, 0), new Vector3(Posicion + mitad, 0));
