@@ -110,12 +110,17 @@ public partial class Prueba
         yield return 10;
     }
 
-    //J6: un jugador: Iniciar y la primera imagen llevan a ciudad2, que empieza en pausa con su HUD
+    //J6: un jugador: Iniciar y la primera imagen llevan a ciudad2, que empieza en pausa con su HUD; al jugar su mensaje crece 3 s
     public IEnumerable<int> J6()
     {
         foreach (int c in AlNivel(0)) yield return c;
         Comprobar(Campo<int>("Actual") == 0 && Campo<string>(nivel, "mapadir") == "ciudad2", "no es el nivel 1");
         Comprobar(!nivel.pausa && nivel.players.Count == 1, "el nivel no empezo en pausa con un jugador");
+        TextoS mensaje = Campo<List<TextoS>>("Letras")[0];
+        Comprobar(mensaje.Activo && mensaje.Escala == 1f, "el mensaje del nivel no espera la pausa");
+        foreach (int c in Apretar(uno, Mando.Start, () => nivel.pausa, "Start no quito la pausa")) yield return c;
+        Comprobar(mensaje.Activo && mensaje.Escala > 1f, "el mensaje del nivel no crece al jugar");
+        foreach (int c in Esperar(() => !mensaje.Activo, "el mensaje del nivel no se apago a los 3 s", 300)) yield return c;
     }
 
     //J7: dos jugadores: la segunda imagen agrega al jugador 2 del segundo mando a cada nivel

@@ -163,6 +163,10 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
                 {
                     //Si el nivel o el intermedio estan activos se actualiza los metodos de xna 
                     Niveles[Actual].Update(gameTime);
+                    //Los mensajes corren su tiempo mientras se juega el nivel fuera de la pausa
+                    if (Niveles[Actual].Activo == true && Niveles[Actual].pausa == true)
+                        foreach (TextoS t in Letras)
+                            t.Update(gameTime);
                     if (intermedio.Activo == true)
                         intermedio.Update(gameTime);
 
@@ -503,6 +507,9 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
                     spriteBatch.DrawString(Texto, "Jugador: " + Niveles[Actual].players[1].nombre + "\nPuntos: " + Niveles[Actual].players[1].puntos +
                         "\nVidas: " + Niveles[Actual].players[1].Vidas, new Vector2(700, 620), a);
                 }
+                //Se dibujan los mensajes del nivel
+                foreach (TextoS t in Letras)
+                    t.Draw(spriteBatch);
                 //Se termina de trazar los sprites
                 spriteBatch.End();
             }
