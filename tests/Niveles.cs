@@ -92,8 +92,11 @@ public partial class Prueba
         Comprobar(yo.puntos == puntos + 100 && yo.zombiesmuertos == 1, "la muerte no dio 100 puntos");
         foreach (int c in Zombies(Vector2.Zero)) yield return c;
         z = zombies[0];
+        int salud = yo.Salud;
+        puntos = yo.puntos;
+        yo.herirse = true;
         yield return 2;
-        Comprobar(yo.Salud == 11 && yo.puntos == puntos + 80 && z.tipo != 1, "el toque no quito salud y 20 puntos");
+        Comprobar(yo.Salud == salud - 1 && yo.puntos == puntos - 20 && z.tipo != 1, "el toque no quito salud y 20 puntos");
         yo.Salud = 1;
         foreach (int c in Esperar(() => yo.herirse, "el jugador sigue herido")) yield return c;
         foreach (int c in Zombies(Vector2.Zero)) yield return c;
