@@ -48,6 +48,32 @@ public partial class Prueba
         MatarTodos();
     }
 
+    //Juega el escape entre el primer y el segundo nivel: el gatillo derecho lleva el carro, y al llegar al final empieza el nivel siguiente
+    IEnumerable<int> Escapar()
+    {
+        Escape escape = Campo<Escape>("intermedio");
+        foreach (int c in Esperar(() => escape.Activo, "no empezo el escape", 600)) yield return c;
+        yield return 30;
+        Comprobar(escape.Activo && !nivel.Activo, "el escape no se quedo en juego");
+        foreach (int c in Apretar(uno, Mando.Start, () => escape.pausa, "Start no quito la pausa del escape")) yield return c;
+        Carro carro = escape.players[0];
+        float inicio = carro.Posicion.X;
+        uno.Eje(Mando.GatilloDer, short.MaxValue);
+        yield return 30;
+        Comprobar(carro.Posicion.X > inicio && Camara2D.posicion.X > 0, "el gatillo no movio el carro y la camara");
+        List<Zombie> vivos = escape.muertos.Where(m => m.tipo == 1).Take(2).ToList();
+        escape.muertos.RemoveAll(vivos.Contains);
+        escape.muertos.InsertRange(0, vivos);
+        vivos[0].Morir();
+        vivos[0].pasado = 2;
+        Vector2 antes = vivos[1].Posicion;
+        yield return 0;
+        Comprobar(!escape.muertos.Contains(vivos[0]) && vivos[1].Posicion != antes, "el zombie tras el quitado no se movio con la camara");
+        carro.Posicion.X = 1190;
+        uno.Eje(Mando.GatilloDer, short.MinValue);
+        foreach (int c in Esperar(() => !escape.Activo, "no termino el escape", 600)) yield return c;
+    }
+
     void MatarTodos()
     {
         nivel.instanciarZ.Clear();
@@ -67,6 +93,10 @@ public partial class Prueba
         uno.Boton(Mando.Derecha, true);
         yield return 20;
         Comprobar(yo.Posicion.X > inicio.X && Camara2D.posicion.X > 0, "derecha no movio al jugador y la camara");
+        foreach (int c in Zombies(new Vector2(0, 400), new Vector2(300, 0))) yield return c;
+        Vector2 mundo = zombies[1].Posicion + Camara2D.posicion;
+        yield return 0;
+        Comprobar(!nivel.muertos.Contains(zombies[0]) && Vector2.Distance(zombies[1].Posicion + Camara2D.posicion, mundo) < 3, "el zombie tras el quitado fuera de pantalla no se movio con la camara");
         Vector2 ultima = Vector2.Zero;
         foreach (int c in Esperar(() => { bool quieto = yo.Posicion == ultima; ultima = yo.Posicion; return quieto; }, "el muro de la derecha no detuvo al jugador", 1200)) yield return c;
         uno.Boton(Mando.Derecha, false);
@@ -141,7 +171,7 @@ public partial class Prueba
         Comprobar(yo.zombiesmuertos > muertes, "la explosion no conto la muerte");
     }
 
-    //J11: tomar la llave detiene a los zombies; sin zombies empieza el nivel siguiente con los mismos jugadores
+    //J11: tomar la llave detiene a los zombies; sin zombies se juega el escape y empieza el nivel siguiente con los mismos jugadores
     public IEnumerable<int> J11()
     {
         foreach (int c in EnJuego(0)) yield return c;
@@ -154,8 +184,9 @@ public partial class Prueba
         Comprobar(nivel.muertos.Count + nivel.instanciarZ.Count <= aparecidos, "siguen apareciendo zombies");
         MatarTodos();
         jugador.puntos = 500;
-        foreach (int c in Esperar(() => Campo<int>("Actual") == 1, "no paso de nivel", 600)) yield return c;
-        Comprobar(Campo<string>(nivel, "mapadir") == "bosque2" && nivel.Activo && !Campo<List<Nivel>>("Niveles")[0].Activo, "no empezo bosque2");
+        foreach (int c in Escapar()) yield return c;
+        Comprobar(Campo<int>("Actual") == 1 && Campo<string>(nivel, "mapadir") == "bosque2" && nivel.Activo && !Campo<List<Nivel>>("Niveles")[0].Activo, "no empezo bosque2");
+        foreach (int c in Empezar()) yield return c;
         Comprobar(yo == jugador && jugador.puntos == 500, "el jugador no paso con sus puntos");
     }
 
@@ -166,6 +197,8 @@ public partial class Prueba
         for (int i = 1; i <= 3; i++)
         {
             foreach (int c in LlaveYMatar()) yield return c;
+            if (i == 1)
+                foreach (int c in Escapar()) yield return c;
             foreach (int c in Esperar(() => Campo<int>("Actual") == i, "no paso de nivel", 600)) yield return c;
             foreach (int c in Empezar()) yield return c;
             foreach (int c in Apretar(uno, Mando.Start, () => nivel.pausa, "Start no quito la pausa")) yield return c;

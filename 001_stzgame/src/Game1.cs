@@ -162,7 +162,8 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
                 if (MenuPrincipal.Activo == false)
                 {
                     //Si el nivel o el intermedio estan activos se actualiza los metodos de xna 
-                    Niveles[Actual].Update(gameTime);
+                    if (intermedio.Activo == false)
+                        Niveles[Actual].Update(gameTime);
                     //Los mensajes corren su tiempo mientras se juega el nivel fuera de la pausa
                     if (Niveles[Actual].Activo == true && Niveles[Actual].pausa == true)
                         foreach (TextoS t in Letras)
@@ -281,7 +282,8 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
                         }
                     }
 
-                    if (intermedio.Activo == true)
+                    //El escape termina cuando sigue en juego y ya no le quedan zombies
+                    if (intermedio.Activo == true && intermedio.pausa == true && intermedio.muertos.Count == 0)
                     {
 
                         intermedio.Activo = false;
@@ -355,7 +357,7 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
                          G2.Buttons.A == ButtonState.Pressed || G2.Buttons.Start == ButtonState.Pressed) && comoActivo == false) 
                     {
                         //Inica o contina el efecto de seleccion
-                        efectoselec.Play();
+                        instaselec.Play();
                         if (MenuPrincipal.jugadores == false) 
                         //Si el boton no es el de los jugadores Entonces se toma en cuenta los items actuales
                             switch (MenuPrincipal.ItemActual)
@@ -454,7 +456,7 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
             Niveles.Add(new Nivel(this, "ciudad2", 1, 0, new Vector2(950, 550), Content.Load<Video>("vds\\1")));
             Niveles.Add(new Nivel(this, "bosque2", 1, 1, new Vector2(850, 670), Content.Load<Video>("vds\\3")));
             Niveles.Add(new Nivel(this, "laboratorio2", 1, 2, new Vector2(1800, 3050), Content.Load<Video>("vds\\4")));
-            Niveles.Add(new Nivel(this, "jefefinal2", 1, 3, new Vector2(740, 540), Content.Load<Video>("vds\\5")));
+            Niveles.Add(new Nivel(this, "jefefinal2", 1, 3, new Vector2(680, 400), Content.Load<Video>("vds\\5")));
             //Reinicia el intermedio
             intermedio = new Escape(this, "escape", 1, new Vector2(2333,15));
             //Reinicia la camara

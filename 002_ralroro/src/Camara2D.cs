@@ -77,7 +77,7 @@ namespace ralroro
 
         public static void VisionCamera()
         {
-            posicion.X = MathHelper.Clamp(Posicion.X, TamanoPantalla.X, (anchoTile + 1) * numXTiles - TamanoPantalla.X * 2);
+            posicion.X = MathHelper.Clamp(Posicion.X, TamanoPantalla.X, anchoTile * numXTiles - TamanoPantalla.X * 2);
             posicion.Y = MathHelper.Clamp(Posicion.Y, TamanoPantalla.Y, altoTile * numYTiles - TamanoPantalla.Y * 2);
         }
 
@@ -105,6 +105,7 @@ namespace ralroro
             if (distancia != 0)
             {
                 posicion.X += distancia;
+                camaraCambiada = true;
             }
         }
         public static void MoverEjeY(float distancia)
@@ -112,6 +113,7 @@ namespace ralroro
             if (distancia != 0)
             {
                 posicion.Y += distancia;
+                camaraCambiada = true;
             }
         }
 

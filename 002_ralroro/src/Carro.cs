@@ -33,7 +33,7 @@ namespace ralroro
                         Salud -= 1;
                     else
                     {
-                        Salud = 12;
+                        Salud = lstvidas.Count;
                         Vidas -= 1;
                         if (Vidas == 0)
                         {

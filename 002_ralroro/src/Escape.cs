@@ -236,6 +236,7 @@ namespace ralroro
                                         if (items[i].Tipo < 3)
                                             players[j].inventario.Add(items[i]);
                                         items.RemoveAt(i);
+                                        i--;
                                     }
                                 }
                                 for (int i = 0; i < muertos.Count; i++)
@@ -298,6 +299,7 @@ namespace ralroro
                                         if (muertos[i].pasado > 1)
                                         {
                                             muertos.RemoveAt(i);
+                                            i--;
                                         }
                                     }
                                 }
@@ -416,10 +418,22 @@ namespace ralroro
         public override void Draw(GameTime gameTime)
         {
             base.GraphicsDevice.Clear(Color.Black);
-            
-
-           
-            
+            spriteBatch.Begin();
+            mapa.Draw(gameTime);
+            foreach (Zombie zz in muertos)
+                zz.Draw(gameTime);
+            foreach (Carro c in players)
+            {
+                c.dep = depurador;
+                c.Draw(gameTime);
+            }
+            foreach (Item i in items)
+                i.Draw(spriteBatch);
+            if (!pausa)
+                spriteBatch.DrawString(depurador, "PAUSA", new Vector2(1280 / 2 - 14, 720 / 2 - 14), Color.Red);
+            if (jugadoresMuertos)
+                spriteBatch.Draw(gameOver, Vector2.Zero, Color.White);
+            spriteBatch.End();
         }
         /// <summary>
         /// Añade al jugador a la lista de jugadores.
@@ -560,9 +574,9 @@ namespace ralroro
                     return true;
                 else
                     return (players[0].Posicion.X + dist.X > -1 && players[0].Posicion.X + dist.X < 1281) &&
-                           (players[0].Posicion.Y + dist.Y > -1 && players[0].Posicion.Y + dist.Y < 1281)
+                           (players[0].Posicion.Y + dist.Y > -1 && players[0].Posicion.Y + dist.Y < 721)
                            && (players[1].Posicion.X + dist.X > -1 && players[1].Posicion.X + dist.X < 1281)
-                           && (players[1].Posicion.Y + dist.Y > -1 && players[1].Posicion.Y + dist.Y < 1281);
+                           && (players[1].Posicion.Y + dist.Y > -1 && players[1].Posicion.Y + dist.Y < 721);
             }
             else
                 return true;

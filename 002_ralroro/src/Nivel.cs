@@ -660,7 +660,7 @@ namespace ralroro
                                     {
                                         muertos.Add(instanciarZ[i].ainstanciar);
                                         instanciarZ.RemoveAt(i);
-                                        break;
+                                        i--;
                                     }
                                     else
                                     {
@@ -698,7 +698,7 @@ namespace ralroro
                                     {
                                         items.Add(instanciarI[i].item);
                                         instanciarI.RemoveAt(i);
-                                        break;
+                                        i--;
                                     }
                                 }
                                 players[j].Update(gameTime);
@@ -727,6 +727,7 @@ namespace ralroro
                                         if (items[i].Tipo == 4)
                                             itemEx = false;
                                         items.RemoveAt(i);
+                                        i--;
                                     }
                                 }
                                 for (int v = 0; v < players[j].lstgranadas.Count; v++)
@@ -797,7 +798,7 @@ namespace ralroro
                                     Tile t = mapa.Mapa.tileMapLayers[0].obtenerTile((int)p.X, (int)p.Y);
                                     bool con = t.Colision;
                                     if (con)
-                                        players[j].bullets.RemoveAt(i);
+                                        players[j].bullets.RemoveAt(i--);
                                 }
                                 for (int i = 0; i < muertos.Count; i++)
                                 {
@@ -848,7 +849,8 @@ namespace ralroro
                                             if (!FueraDePantalla(muertos[i].Posicion) && muertos[i].isJefe == false)
                                             {
                                                 muertos.RemoveAt(i);
-                                                break;
+                                                i--;
+                                                continue;
                                             }
                                         for (int t = 0; t < players[j].bullets.Count; t++)
                                         {
@@ -926,6 +928,7 @@ namespace ralroro
                                         if (muertos[i].pasado > 3.1f)
                                         {
                                             muertos.RemoveAt(i);
+                                            i--;
                                         }
                                     }
                                 }

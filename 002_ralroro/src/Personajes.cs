@@ -358,6 +358,7 @@ namespace ralroro
                         {
                             bullets.RemoveAt(i);
                             balas_disparadas++;
+                            i--;
                         }
                     }
 
@@ -381,6 +382,7 @@ namespace ralroro
                         else
                         {
                             lstgranadas.RemoveAt(i);
+                            i--;
                         }
                     }
                     float tiempo = (float)gameTime.ElapsedGameTime.TotalSeconds;
@@ -579,7 +581,7 @@ namespace ralroro
         #region Armas
         public int escopeta()
         {
-            actualW.Stop();
+            actualW.Dispose();
             actualW = escopetaW.CreateInstance();
             arma = "escopeta";
             timeBetweenShots = 700;
@@ -593,7 +595,7 @@ namespace ralroro
 
         public int smg()
         {
-            actualW.Stop();
+            actualW.Dispose();
             actualW = smgW.CreateInstance();
             arma = "smg";
             timeBetweenShots = 50;
@@ -606,7 +608,7 @@ namespace ralroro
 
         public int gun()
         {
-            actualW.Stop();
+            actualW.Dispose();
             actualW = gunW.CreateInstance();
             arma = "Gun";
             timeBetweenShots = 100;

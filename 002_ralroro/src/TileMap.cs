@@ -94,8 +94,8 @@ namespace ralroro
             get {
                 return posicionCamara;
             }
-            // The camera is in pixels already multiplied by EscalaTile, because Draw subtracts it
-            // from tile positions scaled by escala.
+            // The camera is in unscaled world pixels, as Camara2D gives it: Draw subtracts it from
+            // unscaled tile positions and scales the difference by EscalaTile and zoom.
             set {
                 posicionCamara = value;
                 visibilidadCambiada = true;
@@ -148,12 +148,13 @@ namespace ralroro
         private void obtenerVisibilidad() {
             //Estas serian las esquinas de la limagen visible, y luego se le restaria deinmediato el tamaño de a pantalla
             min.X = GetSquareByPixelX((int)posicionCamara.X);
-            // Example: AnchoCelda 32, camera X 100, tamanoPantalla.X 800 and zoom 2 give min.X =
-            // 100/32 = 3 and max.X = (100 + 400)/32 + 1 = 16. The +1 covers the partly shown cell
-            // at the far edge, since max is exclusive.
-            max.X = GetSquareByPixelX((int)posicionCamara.X + (int)(tamanoPantalla.X / zoom)) + 1;
+            // Example: AnchoCelda 32, camera X 100, tamanoPantalla.X 800, zoom 2 and escala 1 give
+            // min.X = 100/32 = 3 and max.X = (100 + 400)/32 + 1 = 16. The +1 covers the partly
+            // shown cell at the far edge, since max is exclusive. Cells are drawn escala * zoom
+            // times their size, so the screen spans tamanoPantalla / (zoom * escala) pixels.
+            max.X = GetSquareByPixelX((int)posicionCamara.X + (int)(tamanoPantalla.X / (zoom * escala.X))) + 1;
             min.Y = GetSquareByPixelY((int)posicionCamara.Y);
-            max.Y = GetSquareByPixelY((int)posicionCamara.Y + (int)(tamanoPantalla.Y / zoom)) + 1; //entre zoom para hacer el efecto de zoom, y que se dibujen menos fichas, devridamente escaladas
+            max.Y = GetSquareByPixelY((int)posicionCamara.Y + (int)(tamanoPantalla.Y / (zoom * escala.Y))) + 1; //entre zoom para hacer el efecto de zoom, y que se dibujen menos fichas, devridamente escaladas
             
             // Clamping to the cell count rather than count - 1 matches the exclusive max. It also
             // keeps a negative camera, or a view past the map's edge, from indexing outside the
@@ -272,13 +273,13 @@ namespace ralroro
 
                             //Esto es para sacar la posicion en le sprite y en si de la casilla
                             Vector2 ubicacion = Vector2.Zero;
-                            ubicacion.X = sqrX * AnchoCelda * escala.X;
-                            ubicacion.Y = sqrY * AltoCelda * escala.Y;
+                            ubicacion.X = sqrX * AnchoCelda;
+                            ubicacion.Y = sqrY * AltoCelda;
 
-                            // ubicacion becomes camera minus the scaled tile position and is
+                            // ubicacion becomes camera minus the tile position and is
                             // passed as the sprite origin with position zero. SpriteBatch scales
-                            // the offset from the origin, so the tile's top-left lands at (scaled
-                            // tile position - camera) * escala * zoom. Example: column 3,
+                            // the offset from the origin, so the tile's top-left lands at (tile
+                            // position - camera) * escala * zoom. Example: column 3,
                             // AnchoCelda 32, escala 1, camera X 64 and zoom 2 give ubicacion.X =
                             // 64 - 96 = -32 and screen X = 32 * 2 = 64, and the tile is drawn 64
                             // pixels wide.

@@ -68,10 +68,9 @@ namespace ralroro
 
             //Esto es pa evitar que al nombre le pongan la extension
             if (nombreTextura.IndexOf(".") > 0) {
-                    // Any dot after the first character drops the last four characters, so
-                    // "piso.png" loads "piso". This expects the name to end in a dot and three
-                    // letters.
-                    nombreTextura = nombreTextura.Substring(0, nombreTextura.Length - 4);//Esto es para eliminar la extension, sacarla desde el final y tomando 4 a partir de estos 4 despues eliminados
+                    // A dot after the first character drops everything from the last dot on, so
+                    // "piso.png" loads "piso" and "piso.jpeg" loads "piso".
+                    nombreTextura = nombreTextura.Substring(0, nombreTextura.LastIndexOf("."));//Esto es para eliminar la extension, cortando desde el ultimo punto
             }
             CargarTextura(nombreTextura);//Cargo toda la textura, para cortar el rectangulo en adicionar rectangulo
         }
@@ -98,11 +97,9 @@ namespace ralroro
         public void obtenerRectangulo(ref Tile tile, out Rectangle rect) 
         {
             rect = new Rectangle();
-            // The range test compares Tipo against the entry count, so it assumes the keys have no
-            // gaps. With keys 1, 2 and 3, Tipo 4 leaves rect empty. Tipo 0 passes the test but the
-            // lookup throws KeyNotFoundException, a case TileMap.Draw never reaches because it
-            // skips Tipo 0.
-            if (tile.Tipo >= 0 && tile.Tipo <= listaRectangulos.Count)
+            // A Tipo with no rectangle registered, such as 0 or one past the last key, leaves rect
+            // empty.
+            if (listaRectangulos.ContainsKey(tile.Tipo))
             {//Esto es pa saber si esta dentro del diccionario y que no se salga del indice
                 rect = listaRectangulos[tile.Tipo];
             }

@@ -232,7 +232,7 @@ namespace ralroro
         }
         public void reparar()
         {
-            if (Salud < 12)
+            if (Salud < lstvidas.Count)
                 Salud += 1;
         }
         public void Reacomodar()
