@@ -26,17 +26,17 @@ namespace ralroro
         private Game juego;
 
         private float aumento = 1f;
-        private int o;
+        private int tamTiles;
         #endregion
         public int TamTiles
         {
             get
             {
-                return o;
+                return tamTiles;
             }
             set
             {
-                o = value;
+                tamTiles = value;
             }
         }
         #region Miembros publicos

@@ -73,13 +73,13 @@ namespace ralroro
 
         #region Propiedades
 
-        private Texture2D bd;
+        private Texture2D textura;
         public Texture2D Textura
         {
-            get { return bd; }
+            get { return textura; }
             set
             {
-                bd = value;
+                textura = value;
             }
         }
         public Vector2 Velocidad
@@ -91,12 +91,12 @@ namespace ralroro
             }
         }
 
-        private Vector2 be;
+        private Vector2 tamano;
 
         public Vector2 Tamano
         {
-            get { return be; }
-            set { be = value; }
+            get { return tamano; }
+            set { tamano = value; }
         }
 
         public BoundingBox Bound
@@ -108,31 +108,31 @@ namespace ralroro
             }
         }
 
-        private string bf;
+        private string nombreImagen;
         public string NombreImagen
         {
-            get { return bf; }
+            get { return nombreImagen; }
             set
             {
-                bf = value;
+                nombreImagen = value;
             }
         }
 
         public bool amorir = false;
         public bool iscuervo = false;
 
-        private int bg;
+        private int salud;
         public int Salud
         {
-            get { return bg; }
-            set { bg = value; }
+            get { return salud; }
+            set { salud = value; }
         }
 
-        private int bh;
+        private int vidas;
         public int Vidas
         {
-            get { return bh; }
-            set { bh = value; }
+            get { return vidas; }
+            set { vidas = value; }
         }
 
         public Vector2 Centro
@@ -140,11 +140,11 @@ namespace ralroro
             get { return new Vector2((float)(AnchoFrame / 2), (float)(AltoFrame / 2)); }
         }
 
-        private float bi;
+        private float speed;
         public float Speed
         {
-            get { return bi; }
-            set { bi = value; }
+            get { return speed; }
+            set { speed = value; }
         }
 
         public int AnchoFrame
