@@ -218,7 +218,7 @@ public partial class Prueba
         jefe.Salud = 1;
         foreach (int c in Disparar(Vector2.UnitX, () => jefe.tipo != 1, "el ultimo golpe no mato al jefe")) yield return c;
         foreach (int c in LlaveYMatar()) yield return c;
-        Reproductor creditos = Campo<Reproductor>("n");
+        Reproductor creditos = Campo<Reproductor>("reproductorCreditos");
         foreach (int c in Esperar(() => creditos.reproductor.State == MediaState.Playing, "no salen los creditos", 600)) yield return c;
         foreach (int c in Esperar(() => nivel.jugadoresMuertos, "no terminaron los creditos")) yield return c;
         Nivel viejo = nivel;

@@ -17,7 +17,7 @@ public partial class Prueba
     public IEnumerable<int> J1()
     {
         yield return 5;
-        Reproductor intro = Campo<Reproductor>("r");
+        Reproductor intro = Campo<Reproductor>("reproductorIntro");
         Comprobar(intro.activo && intro.reproductor.State == MediaState.Playing, "el video de inicio no se reproduce");
         Comprobar(GraphicsDevice.PresentationParameters.BackBufferWidth == 1280 && GraphicsDevice.PresentationParameters.BackBufferHeight == 720, "la ventana no es de 1280x720");
         Stopwatch reloj = Stopwatch.StartNew();
@@ -34,7 +34,7 @@ public partial class Prueba
     //Espera el fin del video de inicio y lleva la seleccion del menu al item dado
     IEnumerable<int> AlMenu(int item)
     {
-        Reproductor intro = Campo<Reproductor>("r");
+        Reproductor intro = Campo<Reproductor>("reproductorIntro");
         foreach (int c in Esperar(() => !intro.activo, "fin del video de inicio")) yield return c;
         yield return 10;
         while (menu.ItemActual != item)
@@ -99,7 +99,7 @@ public partial class Prueba
     //Salta la historia del nivel, si tiene, con Back y espera el fin de su video
     IEnumerable<int> Empezar()
     {
-        Reproductor historia = Campo<Reproductor>(nivel, "n"), video = Campo<Reproductor>(nivel, "r");
+        Reproductor historia = Campo<Reproductor>(nivel, "reproductorHistoria"), video = Campo<Reproductor>(nivel, "reproductorNivel");
         if (historia != null)
         {
             foreach (int c in Esperar(() => historia.activo && historia.reproductor.State == MediaState.Playing, "no se ve la historia", 30)) yield return c;

@@ -43,13 +43,13 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
         Texture2D YaGano, Como;
         
 
-        //El video de introduccion de cada nivel
-        Video v;
-        Reproductor r;
+        //El video de introduccion del juego
+        Video videoIntro;
+        Reproductor reproductorIntro;
 
         //El video de creditos
-        Video nv;
-        Reproductor n;
+        Video videoCreditos;
+        Reproductor reproductorCreditos;
 
         //Si el nivel es el primer nivel es descide distintos mensajes
         bool Primera = true;
@@ -77,7 +77,7 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
             //Se crea el spriteBatch que sirve para crear sprites que se actualizan constantemente,la forma en que xna define esto es con el batch
             spriteBatch = new SpriteBatch(GraphicsDevice);
             //Se carga el video de introduccion
-            v = Content.Load<Video>("vds\\intro");
+            videoIntro = Content.Load<Video>("vds\\intro");
             //Se cargan los servicios de forma en que se pueda cargar estos dispositivos en otros constructores
             Services.AddService(typeof(SpriteBatch), spriteBatch);
             Services.AddService(typeof(ContentManager), Content);
@@ -115,8 +115,8 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
             //Como Jugar
             Como = Content.Load<Texture2D>("img\\men\\instrucciones");
             //Se crea los creditos(Se reusa el reproductor del nivel)
-            nv = Content.Load<Video>("vds\\credito");
-            n = new Reproductor(new VideoPlayer(), nv, 1);
+            videoCreditos = Content.Load<Video>("vds\\credito");
+            reproductorCreditos = new Reproductor(new VideoPlayer(), videoCreditos, 1);
             //Se da efecto al Song del nenu
             MediaPlayer.Play(songmenu);
             MediaPlayer.IsRepeating = true;
@@ -128,7 +128,7 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
             instaselec.Volume = .08f;
             instamenu.Volume = .05f;
             //Se crea el reproductor para los videos deactivacion
-            r = new Reproductor(new VideoPlayer(), v, 1);
+            reproductorIntro = new Reproductor(new VideoPlayer(), videoIntro, 1);
         }
 
         protected override void UnloadContent()
@@ -140,7 +140,7 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
         protected override void Update(GameTime gameTime)
         {
             //Si el video de actividad ya termino de reproducir es cuando se le da acceso a el menu 
-            if (r.Play() == true && r.activo == false)
+            if (reproductorIntro.Play() == true && reproductorIntro.activo == false)
             {
                 //Si el menu esta activo se a
                 if (MenuPrincipal.Activo == true)
@@ -266,7 +266,7 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
                                     if (Niveles[Actual].muertos.Count == 0 && Niveles[Actual].itemEx == false)
                                     {
                                         MediaPlayer.Stop();
-                                        if (n.Play() == true && n.activo == false)
+                                        if (reproductorCreditos.Play() == true && reproductorCreditos.activo == false)
                                         {
                                             Camara2D.posicion = Vector2.Zero;
 
@@ -537,8 +537,8 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
             }
 
             //Se dibujan los reproductores si estan activos
-            r.Dibujar(spriteBatch, new Rectangle(0, 0, 1280, 720));
-            n.Dibujar(spriteBatch, new Rectangle(0, 0, 1280, 720));          
+            reproductorIntro.Dibujar(spriteBatch, new Rectangle(0, 0, 1280, 720));
+            reproductorCreditos.Dibujar(spriteBatch, new Rectangle(0, 0, 1280, 720));          
 
             base.Draw(gameTime);
         }

@@ -39,7 +39,7 @@ namespace ralroro
         public bool pausa = false;
         public bool Activo = false;
         int sesion=150,delay = 0;
-        Video v;
+        Video videoNivel;
         Texture2D instaz, kit, escopeta, granada, smg, gameOver, instai;
         int ztipo = 1;
         bool camara_activax=true, camara_activay=true,jmcam=true;
@@ -50,12 +50,12 @@ namespace ralroro
         float tiempoParaActualFrame, anguloPolar = 200, t = 0, t2 = 3.92f, velocidad = .01f;
         public bool itemEx = true;
         bool pos = true,JefeGolpeado=false;
-        Reproductor r, n;
-        Video nv;
+        Reproductor reproductorNivel, reproductorHistoria;
+        Video videoHistoria;
         public Nivel(Game _game,String dir,int cantju,int ztipo,Vector2 limCam, Video _v)
             : base(_game)
         {
-            v = _v;
+            videoNivel = _v;
             limCamX = limCam.X;limCamY=limCam.Y;
             game = _game;
             jugadores = cantju;
@@ -108,18 +108,18 @@ namespace ralroro
             {
                 case (0):
                     items.Add(new Item(Content.Load<Texture2D>("img\\itm\\key"), new Vector2(2104, 900), 4));
-                    nv = Content.Load<Video>("vds\\hist");
-                    n = new Reproductor(new VideoPlayer(), nv, 1);
+                    videoHistoria = Content.Load<Video>("vds\\hist");
+                    reproductorHistoria = new Reproductor(new VideoPlayer(), videoHistoria, 1);
                     break;
                 case (1):
                     items.Add(new Item(Content.Load<Texture2D>("img\\itm\\lint"), new Vector2(1504, 960), 4));
-                    nv = Content.Load<Video>("vds\\carro");
-                    n = new Reproductor(new VideoPlayer(), nv, 1);
+                    videoHistoria = Content.Load<Video>("vds\\carro");
+                    reproductorHistoria = new Reproductor(new VideoPlayer(), videoHistoria, 1);
                     break;
                 case (2):
                     items.Add(new Item(Content.Load<Texture2D>("img\\itm\\tar"), new Vector2(2864, 160), 4));
-                    nv = Content.Load<Video>("vds\\cueva");
-                    n = new Reproductor(new VideoPlayer(), nv, 1);
+                    videoHistoria = Content.Load<Video>("vds\\cueva");
+                    reproductorHistoria = new Reproductor(new VideoPlayer(), videoHistoria, 1);
                     break;
                 case(4):
                     items.Add(new Item(Content.Load<Texture2D>("img\\itm\\tar"), new Vector2(864, 96), 4));
@@ -135,7 +135,7 @@ namespace ralroro
             direccion[2] = 2;
             direccion[3] = 3;
             base.LoadContent();
-            r = new Reproductor(new VideoPlayer(), v, 1);
+            reproductorNivel = new Reproductor(new VideoPlayer(), videoNivel, 1);
         }
         protected override void UnloadContent()
         {
@@ -145,22 +145,22 @@ namespace ralroro
         {
             if (nNivel == 0 || nNivel == 1 || nNivel == 2)
             {
-                if (n.Play()&&!n.activo)
-                    if (r.Play()&&!r.activo)
+                if (reproductorHistoria.Play()&&!reproductorHistoria.activo)
+                    if (reproductorNivel.Play()&&!reproductorNivel.activo)
                     {
                         miUpdate(gameTime);
                     }
 
                 if (GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed || GamePad.GetState(PlayerIndex.Two).Buttons.Back == ButtonState.Pressed)
                 {
-                    n.activo = false;
-                    n.reproductor.Stop();
+                    reproductorHistoria.activo = false;
+                    reproductorHistoria.reproductor.Stop();
                 }
             }
 
             else {
                 
-                    if (r.Play()&&!r.activo)
+                    if (reproductorNivel.Play()&&!reproductorNivel.activo)
                     {
                         miUpdate(gameTime);
                     }
@@ -261,9 +261,9 @@ namespace ralroro
             }
             base.Draw(gameTime);
             spriteBatch.End();
-            r.Dibujar(spriteBatch,new Rectangle(0,0,1280,720));
+            reproductorNivel.Dibujar(spriteBatch,new Rectangle(0,0,1280,720));
             if(nNivel==0||nNivel==1||nNivel==2)
-            n.Dibujar(spriteBatch,new Rectangle(0,0,1280,720));
+            reproductorHistoria.Dibujar(spriteBatch,new Rectangle(0,0,1280,720));
         }
 
         public void AddJugador(Game game, Vector2 tamano, Vector2 posicion, String nombre, int numero)
