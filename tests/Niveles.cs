@@ -12,7 +12,7 @@ public partial class Prueba
     IEnumerable<int> EnJuego(int imagen)
     {
         foreach (int c in AlNivel(imagen)) yield return c;
-        foreach (int c in Apretar(uno, Mando.Start, () => nivel.pausa, "Start no quito la pausa")) yield return c;
+        foreach (int c in Apretar(uno, Mando.Start, () => nivel.jugando, "Start no quito la pausa")) yield return c;
     }
 
     //Espera a que haya tantos zombies vivos como distancias, deja solo esos y los mueve a esas distancias del jugador
@@ -55,7 +55,7 @@ public partial class Prueba
         foreach (int c in Esperar(() => escape.Activo, "no empezo el escape", 600)) yield return c;
         yield return 30;
         Comprobar(escape.Activo && !nivel.Activo, "el escape no se quedo en juego");
-        foreach (int c in Apretar(uno, Mando.Start, () => escape.pausa, "Start no quito la pausa del escape")) yield return c;
+        foreach (int c in Apretar(uno, Mando.Start, () => escape.jugando, "Start no quito la pausa del escape")) yield return c;
         Carro carro = escape.players[0];
         float inicio = carro.Posicion.X;
         uno.Eje(Mando.GatilloDer, short.MaxValue);
@@ -201,7 +201,7 @@ public partial class Prueba
                 foreach (int c in Escapar()) yield return c;
             foreach (int c in Esperar(() => Campo<int>("Actual") == i, "no paso de nivel", 600)) yield return c;
             foreach (int c in Empezar()) yield return c;
-            foreach (int c in Apretar(uno, Mando.Start, () => nivel.pausa, "Start no quito la pausa")) yield return c;
+            foreach (int c in Apretar(uno, Mando.Start, () => nivel.jugando, "Start no quito la pausa")) yield return c;
         }
         Comprobar(Campo<string>(nivel, "mapadir") == "jefefinal2", "no se llego al jefe");
         Zombie jefe = nivel.muertos.Single(m => m.isJefe);

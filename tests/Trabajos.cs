@@ -115,10 +115,10 @@ public partial class Prueba
     {
         foreach (int c in AlNivel(0)) yield return c;
         Comprobar(Campo<int>("Actual") == 0 && Campo<string>(nivel, "mapadir") == "ciudad2", "no es el nivel 1");
-        Comprobar(!nivel.pausa && nivel.players.Count == 1, "el nivel no empezo en pausa con un jugador");
+        Comprobar(!nivel.jugando && nivel.players.Count == 1, "el nivel no empezo en pausa con un jugador");
         TextoS mensaje = Campo<List<TextoS>>("Letras")[0];
         Comprobar(mensaje.Activo && mensaje.Escala == 1f, "el mensaje del nivel no espera la pausa");
-        foreach (int c in Apretar(uno, Mando.Start, () => nivel.pausa, "Start no quito la pausa")) yield return c;
+        foreach (int c in Apretar(uno, Mando.Start, () => nivel.jugando, "Start no quito la pausa")) yield return c;
         Comprobar(mensaje.Activo && mensaje.Escala > 1f, "el mensaje del nivel no crece al jugar");
         foreach (int c in Esperar(() => !mensaje.Activo, "el mensaje del nivel no se apago a los 3 s", 300)) yield return c;
     }
@@ -130,7 +130,7 @@ public partial class Prueba
         foreach (int c in AlNivel(1)) yield return c;
         Comprobar(Campo<List<Nivel>>("Niveles").All(n => n.players.Count == 2 && n.players[1].numero == 2), "falta el jugador 2 en algun nivel");
         Jugador segundo = nivel.players[1];
-        foreach (int c in Apretar(dos, Mando.Start, () => nivel.pausa, "Start del segundo mando no quito la pausa")) yield return c;
+        foreach (int c in Apretar(dos, Mando.Start, () => nivel.jugando, "Start del segundo mando no quito la pausa")) yield return c;
         Vector2 antes = segundo.Posicion;
         dos.Boton(Mando.Abajo, true);
         yield return 20;
@@ -142,8 +142,8 @@ public partial class Prueba
     public IEnumerable<int> J14()
     {
         foreach (int c in AlNivel(0)) yield return c;
-        foreach (int c in Apretar(uno, Mando.Start, () => nivel.pausa, "Start no quito la pausa")) yield return c;
-        foreach (int c in Apretar(uno, Mando.Start, () => !nivel.pausa, "Start no puso la pausa")) yield return c;
+        foreach (int c in Apretar(uno, Mando.Start, () => nivel.jugando, "Start no quito la pausa")) yield return c;
+        foreach (int c in Apretar(uno, Mando.Start, () => !nivel.jugando, "Start no puso la pausa")) yield return c;
     }
 }
 

@@ -165,7 +165,7 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
                     if (intermedio.Activo == false)
                         Niveles[Actual].Update(gameTime);
                     //Los mensajes corren su tiempo mientras se juega el nivel fuera de la pausa
-                    if (Niveles[Actual].Activo == true && Niveles[Actual].pausa == true)
+                    if (Niveles[Actual].Activo == true && Niveles[Actual].jugando == true)
                         foreach (TextoS t in Letras)
                             t.Update(gameTime);
                     if (intermedio.Activo == true)
@@ -176,8 +176,8 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
                         switch (Actual)
                         {
                             case 0:
-                                //Si el nivel esta activo y esta pausado es decir que el tiempo ya termino 
-                                if (Niveles[Actual].Activo == true && Niveles[Actual].pausa == true)
+                                //Si el nivel esta activo y en juego 
+                                if (Niveles[Actual].Activo == true && Niveles[Actual].jugando == true)
                                     //Mira si ha muerto los zombies y si hay un itemex (item que libera y se activa automaticamente ) 
                                     if (Niveles[Actual].muertos.Count == 0 && Niveles[Actual].itemEx == false)
                                     {
@@ -208,7 +208,7 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
 
                             //Todo esto se HACE para los distintos niveles 
                             case 1:
-                                if (Niveles[Actual].Activo == true && Niveles[Actual].pausa == true)
+                                if (Niveles[Actual].Activo == true && Niveles[Actual].jugando == true)
                                     if (Niveles[Actual].muertos.Count == 0 && Niveles[Actual].itemEx == false)
                                     {
                                         Niveles[Actual].Activo = false;
@@ -235,7 +235,7 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
                                     }
                                 break;
                             case 2:
-                                if (Niveles[Actual].Activo == true && Niveles[Actual].pausa == true)
+                                if (Niveles[Actual].Activo == true && Niveles[Actual].jugando == true)
                                     if (Niveles[Actual].muertos.Count == 0 && Niveles[Actual].itemEx == false)
                                     {
                                         Niveles[Actual].Activo = false;
@@ -262,7 +262,7 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
                                     }
                                 break;
                             case 3:
-                                if (Niveles[Actual].Activo == true && Niveles[Actual].pausa == true)
+                                if (Niveles[Actual].Activo == true && Niveles[Actual].jugando == true)
                                     if (Niveles[Actual].muertos.Count == 0 && Niveles[Actual].itemEx == false)
                                     {
                                         MediaPlayer.Stop();
@@ -283,7 +283,7 @@ namespace stzgame //Se declara el namespace para que este codigo no intervenga c
                     }
 
                     //El escape termina cuando sigue en juego y ya no le quedan zombies
-                    if (intermedio.Activo == true && intermedio.pausa == true && intermedio.muertos.Count == 0)
+                    if (intermedio.Activo == true && intermedio.jugando == true && intermedio.muertos.Count == 0)
                     {
 
                         intermedio.Activo = false;

@@ -34,7 +34,7 @@ namespace ralroro
         private Vector2[] distancia2 = new Vector2[4];
         private int[] direccion = new int[4];
         float mzombie = 1.5f;
-        public bool pausa = false;
+        public bool jugando = false;
         bool jugadoresMuertos;
         float valorx = 00;
         public bool Activo = false;
@@ -127,9 +127,9 @@ namespace ralroro
                     delay = 0;
 
                     if (GamePad.GetState(PlayerIndex.One).Buttons.Start == ButtonState.Pressed)
-                        pausa = !pausa;
+                        jugando = !jugando;
                     if (GamePad.GetState(PlayerIndex.Two).Buttons.Start == ButtonState.Pressed)
-                        pausa = !pausa;
+                        jugando = !jugando;
                 }
 
                 if (players.Count == 2)
@@ -144,7 +144,7 @@ namespace ralroro
                 }
                 if (!jugadoresMuertos)
                 {
-                    if (pausa)
+                    if (jugando)
                     {
                         for (int j = 0; j < players.Count; j++)
                         {
@@ -429,7 +429,7 @@ namespace ralroro
             }
             foreach (Item i in items)
                 i.Draw(spriteBatch);
-            if (!pausa)
+            if (!jugando)
                 spriteBatch.DrawString(depurador, "PAUSA", new Vector2(1280 / 2 - 14, 720 / 2 - 14), Color.Red);
             if (jugadoresMuertos)
                 spriteBatch.Draw(gameOver, Vector2.Zero, Color.White);

@@ -17,14 +17,14 @@ namespace ralroro
         public Item item;
 
 
-        public Instanciador(Texture2D _textura,Vector2 _tamano,int _cuadros,Vector2 _posicion,Zombie a)
+        public Instanciador(Texture2D _textura,Vector2 _tamano,int _cuadros,Vector2 _posicion,Zombie _zombie)
         {
             Centro = Vector2.Zero;
             posicion = _posicion;
             textura = _textura;
             cuadros = _cuadros;
             tamano = _tamano;
-            ainstanciar = a;
+            ainstanciar = _zombie;
             TiempoFrame = 0.3f;
         }
         public Instanciador(Texture2D _textura, Vector2 _tamano, int _cuadros, Vector2 _posicion, Item _item)
@@ -37,7 +37,7 @@ namespace ralroro
             item = _item;
             TiempoFrame = 0.2f;
         }
-        public bool Upadate(GameTime g)
+        public bool Update(GameTime g)
         {
             float timeElapsed = (float)g.ElapsedGameTime.TotalSeconds;
             tiempoParaActualFrame += timeElapsed;
@@ -50,7 +50,7 @@ namespace ralroro
             ainstanciar.Posicion = posicion-Centro/2;
             return actual == cuadros-1;
         }
-        public bool Upadate(GameTime g,bool a)
+        public bool Update(GameTime g,bool a)
         {
             float timeElapsed = (float)g.ElapsedGameTime.TotalSeconds;
             tiempoParaActualFrame += timeElapsed;

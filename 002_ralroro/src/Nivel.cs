@@ -36,7 +36,7 @@ namespace ralroro
         int[] direccion = new int[4];
         Vector2 InicialJefe;
         public float mzombie=2;
-        public bool pausa = false;
+        public bool jugando = false;
         public bool Activo = false;
         int sesion=150,delay = 0;
         Video videoNivel;
@@ -52,7 +52,7 @@ namespace ralroro
         bool pos = true,JefeGolpeado=false;
         Reproductor reproductorNivel, reproductorHistoria;
         Video videoHistoria;
-        public Nivel(Game _game,String dir,int cantju,int ztipo,Vector2 limCam, Video _v)
+        public Nivel(Game _game,String dir,int cantju,int numeroNivel,Vector2 limCam, Video _v)
             : base(_game)
         {
             videoNivel = _v;
@@ -62,7 +62,7 @@ namespace ralroro
             Content = (ContentManager)Game.Services.GetService(typeof(ContentManager));
             spriteBatch = (SpriteBatch)Game.Services.GetService(typeof(SpriteBatch));
             mapadir = dir;
-            nNivel = ztipo;
+            nNivel = numeroNivel;
             if (nNivel == 1) this.ztipo = 12;
             else this.ztipo = 1;
             if (nNivel == 3) JefeFinal = true;
@@ -169,7 +169,7 @@ namespace ralroro
             base.Update(gameTime);
         }
 
-        private bool FueraDePantalla(Vector2 vector2)
+        private bool EnPantalla(Vector2 vector2)
         {
             if (vector2.X > -1 && vector2.X < 1280 && vector2.Y > -1 && vector2.Y < 720)
                 return true;
@@ -254,7 +254,7 @@ namespace ralroro
                     items[i].Draw(spriteBatch);
                 }
 
-                if (!pausa)
+                if (!jugando)
                     spriteBatch.DrawString(depurador, "PAUSA", new Vector2(1280 / 2 - 14, 720 / 2 - 14), Color.Red);
                 if (jugadoresMuertos)
                     spriteBatch.Draw(gameOver, Vector2.Zero, Color.White);
@@ -559,9 +559,9 @@ namespace ralroro
                 {
                     delay = 0;
                     if (GamePad.GetState(PlayerIndex.One).Buttons.Start == ButtonState.Pressed)
-                        pausa = !pausa;
+                        jugando = !jugando;
                     if (GamePad.GetState(PlayerIndex.Two).Buttons.Start == ButtonState.Pressed)
-                        pausa = !pausa;
+                        jugando = !jugando;
                 }
                 if (players.Count == 2)
                 {
@@ -575,7 +575,7 @@ namespace ralroro
                 }
                 if (jugadoresMuertos == false)
                 {
-                    if (pausa)
+                    if (jugando)
                     {
                         for (int j = 0; j < players.Count; j++)
                         {
@@ -656,7 +656,7 @@ namespace ralroro
                                 }
                                 for (int i = 0; i < instanciarZ.Count; i++)
                                 {
-                                    if (instanciarZ[i].Upadate(gameTime))
+                                    if (instanciarZ[i].Update(gameTime))
                                     {
                                         muertos.Add(instanciarZ[i].ainstanciar);
                                         instanciarZ.RemoveAt(i);
@@ -694,7 +694,7 @@ namespace ralroro
                                             instanciarI[i].posicion.Y -= distancia.Y * 4.5f;
                                         }
                                     }
-                                    if (instanciarI[i].Upadate(gameTime, true))
+                                    if (instanciarI[i].Update(gameTime, true))
                                     {
                                         items.Add(instanciarI[i].item);
                                         instanciarI.RemoveAt(i);
@@ -846,7 +846,7 @@ namespace ralroro
                                             players[j].puntos = players[j].puntos - 20;
                                         }
                                         if (itemEx)
-                                            if (!FueraDePantalla(muertos[i].Posicion) && muertos[i].isJefe == false)
+                                            if (!EnPantalla(muertos[i].Posicion) && muertos[i].isJefe == false)
                                             {
                                                 muertos.RemoveAt(i);
                                                 i--;
