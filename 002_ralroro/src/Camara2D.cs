@@ -19,9 +19,9 @@ namespace ralroro
                 if (posicion != value)
                 {
                     camaraCambiada = true;
-                    posicion = new Vector2(MathHelper.Clamp(value.X, (float)rectMundo.X, (float)(rectMundo.Width -
-                        TamanoPantalla.X)), MathHelper.Clamp(value.Y, (float)rectMundo.Y, (float)(rectMundo.Height -
-                        TamanoPantalla.Y)));
+                    posicion = new Vector2(MathHelper.Clamp(value.X, rectMundo.X, rectMundo.Width -
+                        TamanoPantalla.X), MathHelper.Clamp(value.Y, rectMundo.Y, rectMundo.Height -
+                        TamanoPantalla.Y));
 
                 }
             }

@@ -75,27 +75,26 @@ namespace ralroro
         {
             #region Get XML
             Barrage.Content.XmlSource XMLdocument = Content.Load<Barrage.Content.XmlSource>(xml);
-            XDocument document = new XDocument();
-            document = XDocument.Parse(XMLdocument.XmlCode);
+            XDocument document = XDocument.Parse(XMLdocument.XmlCode);
             int anchoMapa = 0;
             int altoMapa = 0;
             int tam = 0;
-            XElement elemento = document.Descendants("ANCHO").Select(xml2 => xml2).FirstOrDefault();
+            XElement elemento = document.Descendants("ANCHO").FirstOrDefault();
             anchoMapa = Convert.ToInt32(elemento.Value);
 
-            elemento = document.Descendants("ALTO").Select(xml2 => xml2).FirstOrDefault();
+            elemento = document.Descendants("ALTO").FirstOrDefault();
             altoMapa = Convert.ToInt32(elemento.Value);
 
-            elemento = document.Descendants("TAMANOTILE").Select(xml2 => xml2).FirstOrDefault();
+            elemento = document.Descendants("TAMANOTILE").FirstOrDefault();
             tam = Convert.ToInt32(elemento.Value);
             TamTiles = tam;
             Mapa = new TileMap(game, tam, tam, anchoMapa, altoMapa);
 
             #region tam
             int tamanoX = 0, tamanoY = 0;
-            elemento = document.Descendants("TAMANOPANTALLAX").Select(xml2 => xml2).FirstOrDefault();
+            elemento = document.Descendants("TAMANOPANTALLAX").FirstOrDefault();
             tamanoX = (int)(Convert.ToInt32(elemento.Value) * 1.5f) - 1;
-            elemento = document.Descendants("TAMANOPANTALLAY").Select(xml2 => xml2).FirstOrDefault();
+            elemento = document.Descendants("TAMANOPANTALLAY").FirstOrDefault();
             tamanoY = (int)(Convert.ToInt32(elemento.Value) * 1.5f) - 1;
             Mapa.tamanoPantalla = new Vector2(tamanoX, tamanoY);
             #endregion
@@ -114,12 +113,10 @@ namespace ralroro
 
             string textura = "";
             Rectangle sprite = new Rectangle();
-            XElement tilesheet;
-            foreach (XElement xml1 in document.Descendants("TILESHEET"))
+            foreach (XElement tilesheet in document.Descendants("TILESHEET"))
             {
                 #region textura
-                tilesheet = xml1;
-                elemento = tilesheet.Descendants("TEXTURANAME").Select(xml2 => xml2).FirstOrDefault();
+                elemento = tilesheet.Descendants("TEXTURANAME").FirstOrDefault();
                 textura = elemento.Value;
                 tileSheets.Add(new TileSheet(Content, textura, tileSheets.Count));
                 #endregion
@@ -129,21 +126,21 @@ namespace ralroro
                 XElement subDocumento;
                 foreach (XElement xml3 in tilesheet.Descendants("RECTANGLE"))
                 {
-                    subDocumento = xml3.Descendants("X").Select(xml2 => xml2).FirstOrDefault();
+                    subDocumento = xml3.Descendants("X").FirstOrDefault();
                    if(Convert.ToInt32(subDocumento.Value)!=0)
                     sprite.X = (int)(Convert.ToInt32(subDocumento.Value) * 1.5f + 0.1f);
                    else
                        sprite.X = 0;
 
-                    subDocumento = xml3.Descendants("Y").Select(xml2 => xml2).FirstOrDefault();
+                    subDocumento = xml3.Descendants("Y").FirstOrDefault();
 
                   if (Convert.ToInt32(subDocumento.Value) != 0)
                     sprite.Y = (int)(Convert.ToInt32(subDocumento.Value) * 1.5f + 0.1f); else
                        sprite.Y = 0;
 
-                    subDocumento = xml3.Descendants("WIDTH").Select(xml2 => xml2).FirstOrDefault();
+                    subDocumento = xml3.Descendants("WIDTH").FirstOrDefault();
                     sprite.Width = 48;
-                    subDocumento = xml3.Descendants("HEIGHT").Select(xml2 => xml2).FirstOrDefault();
+                    subDocumento = xml3.Descendants("HEIGHT").FirstOrDefault();
                     sprite.Height = 48;
                     tileSheets[tileSheets.Count-1].adicionarRectangulo(iRectangulo, sprite);
                     iRectangulo++;
@@ -162,13 +159,12 @@ namespace ralroro
             int indexTileSheet = 0;
             foreach (XElement capa in document.Descendants("TileMapLayer"))
             {
-                elemento = capa;
                 XElement subDocumento;
                 #region Cargar Capa
 
-                foreach (XElement sheet in elemento.Descendants("sheet"))
+                foreach (XElement sheet in capa.Descendants("sheet"))
                 {
-                    subDocumento = sheet.Descendants("ID").Select(xml2 => xml2).FirstOrDefault();
+                    subDocumento = sheet.Descendants("ID").FirstOrDefault();
                     indexTileSheet = Convert.ToInt32(subDocumento.Value);
                     nombres.Add(subDocumento.Value);
                 }
@@ -176,7 +172,7 @@ namespace ralroro
                 #endregion
                 #region Cargar tiles
                 iX = 0;iY = 0;
-                foreach (XElement mapa in elemento.Descendants("MAPA"))
+                foreach (XElement mapa in capa.Descendants("MAPA"))
                 {
                     #region AddTiles
 
@@ -186,9 +182,9 @@ namespace ralroro
                         foreach (XElement tile in tiles.Descendants("Tile"))
                         {
                             Tile temporal = new Tile();
-                            subDocumento = tile.Descendants("Colision").Select(xml2 => xml2).FirstOrDefault();
+                            subDocumento = tile.Descendants("Colision").FirstOrDefault();
                             temporal.Colision = Convert.ToBoolean(subDocumento.Value);
-                            subDocumento = tile.Descendants("Tipo").Select(tilesm => tilesm).FirstOrDefault();
+                            subDocumento = tile.Descendants("Tipo").FirstOrDefault();
                             temporal.Tipo = Convert.ToInt32(subDocumento.Value);
                             Mapa.tileMapLayers[contadorCapas].adicionarTile(iX, iY, temporal);
                             iY++;

@@ -36,7 +36,7 @@ namespace ralroro
         float mzombie = 1.5f;
         public bool jugando = false;
         bool jugadoresMuertos;
-        float valorx = 00;
+        float valorx = 0;
         public bool Activo = false;
         public  float limCamX=223;
         public  float limCamY=143;
@@ -323,9 +323,8 @@ namespace ralroro
                                         generadorActivo = false;
                                         foreach (Zombie zomb in muertos)
                                         {
-                                            Zombie z = zomb;
                                             if(!ended)
-                                            z.Morir();
+                                            zomb.Morir();
                                             
                                         }
                                         ended = true;
@@ -338,11 +337,10 @@ namespace ralroro
                                         generadorActivo = false;
                                         foreach (Zombie zomb in muertos)
                                         {
-                                            Zombie z = zomb;
-                                            if(z.target==j)
+                                            if(zomb.target==j)
                                             {
                                                 if (!ended)
-                                                    z.Morir();
+                                                    zomb.Morir();
                                             }
                                             
                                         }
@@ -377,8 +375,8 @@ namespace ralroro
         }
         public Vector2 ADMEntrada(GamePadState G, GameTime gameTime, int p)
         {
-            float valory = 00;
-            valorx = 00;
+            float valory = 0;
+            valorx = 0;
             if (G.Triggers.Right > 0)
             {
                 valorx++;
@@ -407,9 +405,7 @@ namespace ralroro
             {
                 valorx = 0;
             }
-            Vector2 vect = new Vector2(valorx, valory);
-
-            return vect;
+            return new Vector2(valorx, valory);
         }
         /// <summary>
         /// Este metodo administra los dibujos del juego
@@ -474,8 +470,7 @@ namespace ralroro
                     posTile = mapa.Mapa.GetSquareAtPixel(new Vector2(muertos[z].Posicion.X + distancia2[i].X * muertos[z].Centro.X + (int)Camara2D.Posicion.X,
                                                            muertos[z].Posicion.Y + distancia2[i].Y * muertos[z].Centro.Y + (int)Camara2D.Posicion.Y) + distancia2[i]);
                     Tile tileToCheck = mapa.Mapa.tileMapLayers[0].obtenerTile((int)posTile.X, (int)posTile.Y);
-                    bool Colisionando = tileToCheck.Colision;
-                    if (!Colisionando)
+                    if (!tileToCheck.Colision)
                     {
                        
                         if (muertos[z].anterior != muertos[z].Posicion + distancia2[i])

@@ -32,8 +32,8 @@ namespace ralroro
             ActiveTime = activeTime;
             TotalActiveTime = 0;
             rotacion = _rotacion;
-            Vector3 bmin = new Vector3(Posicion.X, Posicion.Y, (float)0.0);
-            Vector3 bmax = new Vector3(Posicion.X + Textura.Width, Posicion.Y + Textura.Height, (float)0.0);
+            Vector3 bmin = new Vector3(Posicion.X, Posicion.Y, 0);
+            Vector3 bmax = new Vector3(Posicion.X + Textura.Width, Posicion.Y + Textura.Height, 0);
             Bound = new BoundingBox(bmin, bmax);
             Explosion = new MotorParticulas(fire, Posicion);
         }
@@ -46,8 +46,8 @@ namespace ralroro
             {
                 Posicion += Direction * Speed;
                 TotalActiveTime += gameTime.ElapsedGameTime.Milliseconds;
-                Bound.Min = new Vector3(Posicion.X, Posicion.Y, (float)0.0);
-                Bound.Max = new Vector3(Posicion.X + Textura.Width, Posicion.Y + Textura.Height, (float)0.0);
+                Bound.Min = new Vector3(Posicion.X, Posicion.Y, 0);
+                Bound.Max = new Vector3(Posicion.X + Textura.Width, Posicion.Y + Textura.Height, 0);
             }
             else
                 return Explosion.Update(gameTime);

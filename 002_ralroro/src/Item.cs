@@ -16,15 +16,15 @@ namespace ralroro
             Posicion = posicion;
             Textura = textura;
             Tipo = tipo;
-            Vector3 bmin = new Vector3(Posicion.X+10, Posicion.Y+10, (float)0.0);
-            Vector3 bmax = new Vector3(Posicion.X+35, Posicion.Y + 25, (float)0.0);
+            Vector3 bmin = new Vector3(Posicion.X+10, Posicion.Y+10, 0);
+            Vector3 bmax = new Vector3(Posicion.X+35, Posicion.Y + 25, 0);
             bound = new BoundingBox(bmin, bmax);
         }
 
         public void Update()
         {
-            Vector3 bmin = new Vector3(Posicion.X + 10, Posicion.Y + 10, (float)0.0);
-            Vector3 bmax = new Vector3(Posicion.X + 35, Posicion.Y + 25, (float)0.0);
+            Vector3 bmin = new Vector3(Posicion.X + 10, Posicion.Y + 10, 0);
+            Vector3 bmax = new Vector3(Posicion.X + 35, Posicion.Y + 25, 0);
             bound = new BoundingBox(bmin, bmax);
         }
 

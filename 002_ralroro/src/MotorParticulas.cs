@@ -115,7 +115,7 @@ namespace ralroro
 
             // time to live 
 
-            short ttl = Convert.ToInt16(200 + random.Next(40));
+            int ttl = 200 + random.Next(40);
 
 
 

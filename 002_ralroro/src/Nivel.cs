@@ -232,13 +232,11 @@ namespace ralroro
 
                 foreach (Instanciador inst in instanciarZ)
                 {
-                    Instanciador instan = inst as Instanciador;
-                    instan.Draw(spriteBatch);
+                    inst.Draw(spriteBatch);
                 }
                 foreach (Instanciador inst in instanciarI)
                 {
-                    Instanciador instan = inst as Instanciador;
-                    instan.Draw(spriteBatch);
+                    inst.Draw(spriteBatch);
                 }
                 foreach (Zombie zz in muertos)
                 {
@@ -550,7 +548,6 @@ namespace ralroro
         }
         public void miUpdate(GameTime gameTime)
         {
-            Boolean q = false;
             if (Activo == true)
             {
                 gen = new Random(gameTime.ElapsedGameTime.Milliseconds * new Random().Next());
@@ -598,7 +595,6 @@ namespace ralroro
                                 Tile tile = mapa.Mapa.tileMapLayers[0].obtenerTile((int)posTile.X, (int)posTile.Y);
                                 bool conti = tile.Colision;
 
-                                q = conti;
                                 if (players.Count == 2)
                                 {
                                     if (conti == false)
@@ -796,8 +792,7 @@ namespace ralroro
                                     Vector2 p = mapa.Mapa.GetSquareAtPixel(new Vector2((players[j].bullets[i].Posicion.X + players[j].bullets[i].Direction.X * players[j].bullets[i].Centro.X) + (int)Camara2D.Posicion.X,
                                    (players[j].bullets[i].Posicion.Y + players[j].bullets[i].Direction.Y * players[j].bullets[i].Centro.Y) + (int)Camara2D.Posicion.Y) + players[j].bullets[i].Direction);
                                     Tile t = mapa.Mapa.tileMapLayers[0].obtenerTile((int)p.X, (int)p.Y);
-                                    bool con = t.Colision;
-                                    if (con)
+                                    if (t.Colision)
                                         players[j].bullets.RemoveAt(i--);
                                 }
                                 for (int i = 0; i < muertos.Count; i++)

@@ -137,7 +137,7 @@ namespace ralroro
 
         public Vector2 Centro
         {
-            get { return new Vector2((float)(AnchoFrame / 2), (float)(AltoFrame / 2)); }
+            get { return new Vector2(AnchoFrame / 2, AltoFrame / 2); }
         }
 
         private float speed;
