@@ -30,7 +30,7 @@ namespace ralroro
         /// <summary>
         /// Returns false only on the call that starts a playback, and true otherwise. With
         /// reproducciones = 2, the first two times the player is found stopped, the video starts
-        /// and reproducciones_suma becomes 1 and then 2. The third time, the check 2 &gt;= 2 holds,
+        /// and reproducciones_suma becomes 1 and then 2. The third time, the check 2 &lt; 2 fails,
         /// reproducciones_suma becomes 3 and activo is turned off.
         /// </summary>
         public virtual bool Play()
@@ -39,9 +39,7 @@ namespace ralroro
                 return true;
 
             if (reproductor.State == MediaState.Stopped)
-                if (reproducciones_suma++ >= reproducciones)
-                    ;
-                else
+                if (reproducciones_suma++ < reproducciones)
                 {
                     reproductor.IsLooped = false;
                     reproductor.Play(video);
