@@ -364,21 +364,21 @@ namespace ralroro
 
                 for (int i = 0; i < totalItems; i++)
                 {
-                    Vector2 temp;
-                    Vector2 temp2;
+                    Vector2 posicionImagen;
+                    Vector2 posicionTexto;
 
                     if (i == ItemActual) //Si el ítem coincide con el actual, dibujamos con un color distinto y una escala superior
                     {
-                        temp = posicionItems[i];
-                        temp2 = posicionItems[i];
-                        temp.X -= (float)(escala[i] / 2);
-                        temp.Y -= (float)(escala[i] / 2);
-                        temp2.Y += 300;
-                        temp2.X += 100;
+                        posicionImagen = posicionItems[i];
+                        posicionTexto = posicionItems[i];
+                        posicionImagen.X -= (float)(escala[i] / 2);
+                        posicionImagen.Y -= (float)(escala[i] / 2);
+                        posicionTexto.Y += 300;
+                        posicionTexto.X += 100;
                        
 
-                        spriteBatch.DrawString(fuente, itemsMenu[i], temp2, seleccionado,0, new Vector2(0, 0), (float)escala[i], SpriteEffects.None, 0);
-                        spriteBatch.Draw(imagenes[i], temp,
+                        spriteBatch.DrawString(fuente, itemsMenu[i], posicionTexto, seleccionado,0, new Vector2(0, 0), (float)escala[i], SpriteEffects.None, 0);
+                        spriteBatch.Draw(imagenes[i], posicionImagen,
                        new Rectangle(0, 0, imagenes[i].Width, imagenes[i].Height), Color.White, 0.0f, Vector2.Zero, (float)escala[i], SpriteEffects.None, 0.0f);
 
 
@@ -386,17 +386,17 @@ namespace ralroro
                     }
                     else //Dibujamos en tamaño normal y con otro color
                     {
-                        temp = posicionItems[i];
-                        temp2 = posicionItems[i];
-                        temp.X -= (float)(escala[i] / 2);
-                        temp.Y -= (float)(escala[i] / 2);
-                        temp2.Y += 200;
-                        temp2.X += 70;
+                        posicionImagen = posicionItems[i];
+                        posicionTexto = posicionItems[i];
+                        posicionImagen.X -= (float)(escala[i] / 2);
+                        posicionImagen.Y -= (float)(escala[i] / 2);
+                        posicionTexto.Y += 200;
+                        posicionTexto.X += 70;
                        
 
-                        spriteBatch.DrawString(fuente, itemsMenu[i], temp2, noSeleccionado, 0, new Vector2(0, 0), (float)escala[i], SpriteEffects.None, 0);
+                        spriteBatch.DrawString(fuente, itemsMenu[i], posicionTexto, noSeleccionado, 0, new Vector2(0, 0), (float)escala[i], SpriteEffects.None, 0);
 
-                        spriteBatch.Draw(imagenes[i], temp,
+                        spriteBatch.Draw(imagenes[i], posicionImagen,
                      new Rectangle(0, 0, imagenes[i].Width, imagenes[i].Height), Color.White, 0.0f, Vector2.Zero, (float)escala[i], SpriteEffects.None, 0.0f);
 
 
