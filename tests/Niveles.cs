@@ -81,8 +81,8 @@ public partial class Prueba
             z.Morir();
     }
 
-    //J8: el D-pad mueve al jugador, los muros lo detienen y la camara avanza hasta su limite
-    public IEnumerable<int> J8()
+    //El D-pad mueve al jugador, los muros lo detienen y la camara avanza hasta su limite
+    public IEnumerable<int> Moverse()
     {
         foreach (int c in EnJuego(0)) yield return c;
         Vector2 inicio = yo.Posicion;
@@ -106,8 +106,8 @@ public partial class Prueba
         Comprobar(mapa.tileMapLayers[0].obtenerTile((int)celda.X, (int)celda.Y).Colision, "el jugador no se detuvo en el muro");
     }
 
-    //J9: los zombies aparecen con su animacion y persiguen; una muerte da 100 puntos; su toque quita salud, 20 puntos y al final una vida
-    public IEnumerable<int> J9()
+    //Los zombies aparecen con su animacion y persiguen; una muerte da 100 puntos; su toque quita salud, 20 puntos y al final una vida
+    public IEnumerable<int> ZombiesYDisparos()
     {
         foreach (int c in EnJuego(0)) yield return c;
         foreach (int c in Esperar(() => nivel.instanciarZ.Count > 0, "no aparece ninguna animacion de zombie")) yield return c;
@@ -134,8 +134,8 @@ public partial class Prueba
         Comprobar(yo.Vidas == 2 && yo.Salud == 12, "el toque con salud 1 no quito una vida");
     }
 
-    //J10: las muertes sueltan armas; se recogen, los gatillos de hombro cambian de arma y la granada mata
-    public IEnumerable<int> J10()
+    //Las muertes sueltan armas; se recogen, los gatillos de hombro cambian de arma y la granada mata
+    public IEnumerable<int> ItemsYArmas()
     {
         foreach (int c in EnJuego(0)) yield return c;
         yo.zombiesmuertos = 19;
@@ -171,8 +171,8 @@ public partial class Prueba
         Comprobar(yo.zombiesmuertos > muertes, "la explosion no conto la muerte");
     }
 
-    //J11: tomar la llave detiene a los zombies; sin zombies se juega el escape y empieza el nivel siguiente con los mismos jugadores
-    public IEnumerable<int> J11()
+    //Tomar la llave detiene a los zombies; sin zombies se juega el escape y empieza el nivel siguiente con los mismos jugadores
+    public IEnumerable<int> SiguienteNivel()
     {
         foreach (int c in EnJuego(0)) yield return c;
         Jugador jugador = yo;
@@ -190,8 +190,8 @@ public partial class Prueba
         Comprobar(yo == jugador && jugador.puntos == 500, "el jugador no paso con sus puntos");
     }
 
-    //J12: el jefe se mueve al ser golpeado y cada golpe trae zombies; muerto todo y con la llave salen los creditos, B vuelve al menu y un juego nuevo empieza de cero
-    public IEnumerable<int> J12()
+    //El jefe se mueve al ser golpeado y cada golpe trae zombies; muerto todo y con la llave salen los creditos, B vuelve al menu y un juego nuevo empieza de cero
+    public IEnumerable<int> Jefe()
     {
         foreach (int c in EnJuego(0)) yield return c;
         for (int i = 1; i <= 3; i++)
@@ -227,8 +227,8 @@ public partial class Prueba
         Comprobar(nivel != viejo && Campo<string>(nivel, "mapadir") == "ciudad2" && yo.puntos == 0, "el juego nuevo no empezo de cero");
     }
 
-    //J13: sin vidas se muestra el fin del juego y B vuelve al menu
-    public IEnumerable<int> J13()
+    //Sin vidas se muestra el fin del juego y B vuelve al menu
+    public IEnumerable<int> FinDelJuego()
     {
         foreach (int c in EnJuego(0)) yield return c;
         yo.Vidas = 1;

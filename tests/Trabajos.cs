@@ -13,8 +13,8 @@ public partial class Prueba
 {
     Menu menu { get { return Campo<Menu>("MenuPrincipal"); } }
 
-    //J1: la ventana de 1280x720 muestra el video de inicio, luego el menu toma el mando
-    public IEnumerable<int> J1()
+    //La ventana de 1280x720 muestra el video de inicio, luego el menu toma el mando
+    public IEnumerable<int> Inicio()
     {
         yield return 5;
         Reproductor intro = Campo<Reproductor>("reproductorIntro");
@@ -44,8 +44,8 @@ public partial class Prueba
         }
     }
 
-    //J2: izquierda y derecha mueven la seleccion dando la vuelta, con su sonido; el item elegido crece
-    public IEnumerable<int> J2()
+    //Izquierda y derecha mueven la seleccion dando la vuelta, con su sonido; el item elegido crece
+    public IEnumerable<int> SeleccionDelMenu()
     {
         foreach (int c in AlMenu(0)) yield return c;
         SoundEffectInstance sonido = Campo<SoundEffectInstance>("instamenu");
@@ -58,8 +58,8 @@ public partial class Prueba
         Comprobar(escala[0] >= 1.5 && escala[3] <= 1, "el item elegido no crecio");
     }
 
-    //J3: A en "Como jugar" muestra las instrucciones y B vuelve al menu
-    public IEnumerable<int> J3()
+    //A en "Como jugar" muestra las instrucciones y B vuelve al menu
+    public IEnumerable<int> ComoJugar()
     {
         foreach (int c in AlMenu(1)) yield return c;
         foreach (int c in Apretar(uno, Mando.A, () => Campo<bool>("comoActivo"), "no se muestran las instrucciones")) yield return c;
@@ -68,16 +68,16 @@ public partial class Prueba
         foreach (int c in Apretar(uno, Mando.B, () => !Campo<bool>("comoActivo") && menu.Activo, "B no volvio al menu")) yield return c;
     }
 
-    //J4: A en "Alternar Pantalla" cambia a pantalla completa
-    public IEnumerable<int> J4()
+    //A en "Alternar Pantalla" cambia a pantalla completa
+    public IEnumerable<int> PantallaCompleta()
     {
         foreach (int c in AlMenu(2)) yield return c;
         GraphicsDeviceManager graficos = Campo<GraphicsDeviceManager>("graphics");
         foreach (int c in Apretar(uno, Mando.A, () => graficos.IsFullScreen, "no paso a pantalla completa")) yield return c;
     }
 
-    //J5: A en "Salir" termina el programa
-    public IEnumerable<int> J5()
+    //A en "Salir" termina el programa
+    public IEnumerable<int> Salir()
     {
         foreach (int c in AlMenu(3)) yield return c;
         foreach (int c in Apretar(uno, Mando.A, () => false, "A en Salir no termino el programa")) yield return c;
@@ -110,8 +110,8 @@ public partial class Prueba
         yield return 10;
     }
 
-    //J6: un jugador: Iniciar y la primera imagen llevan a ciudad2, que empieza en pausa con su HUD; al jugar su mensaje crece 3 s
-    public IEnumerable<int> J6()
+    //Un jugador: Iniciar y la primera imagen llevan a ciudad2, que empieza en pausa con su HUD; al jugar su mensaje crece 3 s
+    public IEnumerable<int> UnJugador()
     {
         foreach (int c in AlNivel(0)) yield return c;
         Comprobar(Campo<int>("Actual") == 0 && Campo<string>(nivel, "mapadir") == "ciudad2", "no es el nivel 1");
@@ -123,8 +123,8 @@ public partial class Prueba
         foreach (int c in Esperar(() => !mensaje.Activo, "el mensaje del nivel no se apago a los 3 s", 300)) yield return c;
     }
 
-    //J7: dos jugadores: la segunda imagen agrega al jugador 2 del segundo mando a cada nivel
-    public IEnumerable<int> J7()
+    //Dos jugadores: la segunda imagen agrega al jugador 2 del segundo mando a cada nivel
+    public IEnumerable<int> DosJugadores()
     {
         dos = new Mando();
         foreach (int c in AlNivel(1)) yield return c;
@@ -138,8 +138,8 @@ public partial class Prueba
         Comprobar(segundo.Posicion.Y > antes.Y, "el segundo mando no mueve al jugador 2");
     }
 
-    //J14: Start pone y quita la pausa del nivel
-    public IEnumerable<int> J14()
+    //Start pone y quita la pausa del nivel
+    public IEnumerable<int> Pausa()
     {
         foreach (int c in AlNivel(0)) yield return c;
         foreach (int c in Apretar(uno, Mando.Start, () => nivel.jugando, "Start no quito la pausa")) yield return c;
@@ -162,18 +162,18 @@ public class Trabajos
         }
     }
 
-    [Fact] public void J1_Inicio() { Assert.Equal("OK", Correr("J1")); }
-    [Fact] public void J2_Menu() { Assert.Equal("OK", Correr("J2")); }
-    [Fact] public void J3_ComoJugar() { Assert.Equal("OK", Correr("J3")); }
-    [Fact] public void J4_PantallaCompleta() { Assert.Equal("OK", Correr("J4")); }
-    [Fact] public void J5_Salir() { Assert.Equal("SALIO", Correr("J5")); }
-    [Fact] public void J6_UnJugador() { Assert.Equal("OK", Correr("J6")); }
-    [Fact] public void J7_DosJugadores() { Assert.Equal("OK", Correr("J7")); }
-    [Fact] public void J8_Moverse() { Assert.Equal("OK", Correr("J8")); }
-    [Fact] public void J9_ZombiesYDisparos() { Assert.Equal("OK", Correr("J9")); }
-    [Fact] public void J10_ItemsYArmas() { Assert.Equal("OK", Correr("J10")); }
-    [Fact] public void J11_Niveles() { Assert.Equal("OK", Correr("J11")); }
-    [Fact] public void J12_Jefe() { Assert.Equal("OK", Correr("J12")); }
-    [Fact] public void J13_FinDelJuego() { Assert.Equal("OK", Correr("J13")); }
-    [Fact] public void J14_Pausa() { Assert.Equal("OK", Correr("J14")); }
+    [Fact] public void Inicio() { Assert.Equal("OK", Correr("Inicio")); }
+    [Fact] public void SeleccionDelMenu() { Assert.Equal("OK", Correr("SeleccionDelMenu")); }
+    [Fact] public void ComoJugar() { Assert.Equal("OK", Correr("ComoJugar")); }
+    [Fact] public void PantallaCompleta() { Assert.Equal("OK", Correr("PantallaCompleta")); }
+    [Fact] public void Salir() { Assert.Equal("SALIO", Correr("Salir")); }
+    [Fact] public void UnJugador() { Assert.Equal("OK", Correr("UnJugador")); }
+    [Fact] public void DosJugadores() { Assert.Equal("OK", Correr("DosJugadores")); }
+    [Fact] public void Moverse() { Assert.Equal("OK", Correr("Moverse")); }
+    [Fact] public void ZombiesYDisparos() { Assert.Equal("OK", Correr("ZombiesYDisparos")); }
+    [Fact] public void ItemsYArmas() { Assert.Equal("OK", Correr("ItemsYArmas")); }
+    [Fact] public void SiguienteNivel() { Assert.Equal("OK", Correr("SiguienteNivel")); }
+    [Fact] public void Jefe() { Assert.Equal("OK", Correr("Jefe")); }
+    [Fact] public void FinDelJuego() { Assert.Equal("OK", Correr("FinDelJuego")); }
+    [Fact] public void Pausa() { Assert.Equal("OK", Correr("Pausa")); }
 }
