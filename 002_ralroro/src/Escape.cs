@@ -40,7 +40,7 @@ namespace ralroro
         public bool Activo = false;
         public  float limCamX=223;
         public  float limCamY=143;
-        int sesion = 150;
+        int tiempoVerificar = 150;
         int delay = 0;
         int ztipo = 1;
         bool camara_activax = true;
@@ -122,7 +122,7 @@ namespace ralroro
                 gen =new Random(gameTime.ElapsedGameTime.Milliseconds*new Random().Next());
                 delay += gameTime.ElapsedGameTime.Milliseconds;
                 
-                if (delay > sesion)
+                if (delay > tiempoVerificar)
                 {
                     delay = 0;
 

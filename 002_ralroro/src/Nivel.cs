@@ -38,7 +38,7 @@ namespace ralroro
         public float mzombie=2;
         public bool jugando = false;
         public bool Activo = false;
-        int sesion=150,delay = 0;
+        int tiempoVerificar=150,delay = 0;
         Video videoNivel;
         Texture2D instaz, kit, escopeta, granada, smg, gameOver, instai;
         int ztipo = 1;
@@ -552,7 +552,7 @@ namespace ralroro
             {
                 gen = new Random(gameTime.ElapsedGameTime.Milliseconds * new Random().Next());
                 delay += gameTime.ElapsedGameTime.Milliseconds;
-                if (delay > sesion)
+                if (delay > tiempoVerificar)
                 {
                     delay = 0;
                     if (GamePad.GetState(PlayerIndex.One).Buttons.Start == ButtonState.Pressed)
